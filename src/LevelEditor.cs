@@ -116,6 +116,7 @@ NumberOfCurrentOb = num;
 //for delete object
 private void deleteObject (){
 Destroy(currentObject);
+NumberOfLastFigure --;
 }
 //create item
 public void createMoverObject (int id, bool moveCurrent, bool loadingMap){

@@ -35,8 +35,8 @@ public class UICreateRoomGOB : MonoBehaviour
 		players[0].login.text = Player.login;
 		gameObject.active = true;
 		
-		// lastNum is not reset here, so after reopening, add keeps writing after the old count.
 		clearPlayerList();
+		lastNum = 0;
 		
 	}
 	

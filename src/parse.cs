@@ -158,7 +158,7 @@ public class parse : MonoBehaviour {
 
 		WWW www = new WWW(path); 
 		while (!www.isDone);
-		string [] s = www.text.Split(new string [] {" !"}, StringSplitOptions.None);
+		string [] s = www.text.Trim().Split(new string [] {" !"}, StringSplitOptions.RemoveEmptyEntries);
 		
 		if(Application.loadedLevelName=="EditorPlay") s = File.ReadAllLines(path);
 		
@@ -202,7 +202,7 @@ public class parse : MonoBehaviour {
 		Debug.Log("camera file name "+path);
 		WWW www = new WWW(path); 
 		while (!www.isDone);
-		string [] s = www.text.Split(new string [] {" !"}, StringSplitOptions.None);
+		string [] s = www.text.Trim().Split(new string [] {" !"}, StringSplitOptions.RemoveEmptyEntries);
 		
 
 		for(int i=0; i<s.Length; i++){

@@ -1,0 +1,5 @@
+//Counts a Text up to its number, as UICrash does
+[System.SerializableAttribute()]
+public class CounterNum : UICrash
+{
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+[System.SerializableAttribute()]
+public class SkillOnGame : MonoBehaviour
+{
+}
