@@ -71,6 +71,23 @@ static class Scene
 		return root.transform;
 	}
 
+	// The bike's run state on the object tagged "GUI", with the parts that it is given.
+	public static ControllerStates Gui()
+	{
+		return Add<ControllerStates>(c =>
+		{
+			c.gameObject.tag = "GUI";
+			c.R = Add<Button>();
+			c.L = Add<Button>();
+			c.rbody = Add<Rigidbody>();
+			c.camView = Add<Camera>().transform;
+			c.WheelF = Add<WheelCollider>();
+			c.WheelR = Add<WheelCollider>();
+			c.tr.fork = Obj("fork");
+			c.tr.def.anim = Add<Animator>();
+		});
+	}
+
 	public static string Text(Transform t) { return t.GetComponent<Text>().text; }
 
 	public static AudioClip Clip(float seconds = 1) { return AudioClip.Create("clip", (int)(seconds * 1000), 1, 1000, false); }
