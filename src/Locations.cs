@@ -11,6 +11,7 @@ public static class Locations
 
 	//A scene that is no location (an old save) gets the first location
 	public static int getNumByScene (string nameScene){
-		return System.Array.IndexOf(scene, nameScene) < 0 ? 1 : System.Array.IndexOf(scene, nameScene) + 1;
+		int num = System.Array.IndexOf(scene, nameScene);
+		return num < 0 ? 1 : num + 1;
 	}
 }
