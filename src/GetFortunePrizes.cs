@@ -22,24 +22,24 @@ public class GetFortunePrizes : MonoBehaviour {
 	}
 
 	public virtual void GetTshirt() {
-		Player.bArticle.Add ("519");
+		Player.addBArticle ("519");
 		Debug.Log ("Get Tshirt");
 	}
 
 	public virtual void GetTshirtColor() {
-		Player.bArticle.Add ("531");
+		Player.addBArticle ("531");
 		Debug.Log ("Get Tshirt 531");
 
 	}
 
 	public virtual void GetHelmet() {
-		Player.bArticle.Add ("695");
+		Player.addBArticle ("695");
 		Debug.Log ("Get helm");
 
 	}
 
 	public virtual void GetShoes() {
-		Player.bArticle.Add ("93");
+		Player.addBArticle ("93");
 		Debug.Log ("Get shoes");
 		
 	}

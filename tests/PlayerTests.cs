@@ -56,6 +56,9 @@ public class PlayerTests
 		prizes.GetTshirt(); prizes.GetTshirtColor(); prizes.GetHelmet(); prizes.GetShoes();
 		Assert.Equal(300, PlayerPrefs.GetInt("Cash"));
 		Assert.Equal(1, PlayerPrefs.GetInt("OpenedFigure_9"));
+		Engine.Frame();
+		Engine.Reset(Application.persistentDataPath);
+		Player.check();
 		Assert.True(new[] { "519", "531", "695", "93" }.All(Player.checkBArticle));
 	}
 
