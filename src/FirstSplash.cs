@@ -75,6 +75,8 @@ public void FirstSetPrefs (){
 		PlayerPrefs.SetInt("CurrentLevel",0);
 	if(!PlayerPrefs.HasKey("Music"))
 		PlayerPrefs.SetInt("Music",1);
+	if(!PlayerPrefs.HasKey("BGMusic"))
+		PlayerPrefs.SetInt("BGMusic",1);
 	// Here TypeHelmet is stored as a string, unlike Init, which stores an int.
 	if(!PlayerPrefs.HasKey("TypeHelmet"))
 		PlayerPrefs.SetString("TypeHelmet","helmet");

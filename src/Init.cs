@@ -30,6 +30,8 @@ PlayerPrefs.SetInt("CurrentLevel",0);
 
 if(!PlayerPrefs.HasKey("Music"))
 PlayerPrefs.SetInt("Music",1);
+if(!PlayerPrefs.HasKey("BGMusic"))
+PlayerPrefs.SetInt("BGMusic",1);
 
 if(!PlayerPrefs.HasKey("TypeHelmet"))
 PlayerPrefs.SetInt("TypeHelmet",1);

@@ -20,8 +20,9 @@ public class AudioTests
 	[Fact]
 	public void LevelAudioPlaysTheSceneClipAndTheBikeSoundPausesAndResumes()
 	{
-		Scene.Start("Level_02");
-		PlayerPrefs.SetInt("BGMusic", 1);
+		Scene.Start();
+		Scene.Add<Init>();
+		Scene.Load("Level_02");
 		AudioControl audio = Control();
 		Engine.Frame();
 		Assert.Same(audio.bgClips[1], audio.backgroundSource.clip);
