@@ -181,5 +181,10 @@ public class LevelTests
 		Assert.True(Scene.Until(() => Application.loadedLevelName == "Splash", 20));
 		Assert.Equal("Level_00", PlayerPrefs.GetString("LevelForLoad"));
 		Assert.Equal(3, PlayerPrefs.GetInt("Tutor"));
+		Scene.Load("Level_07");
+		tutor = Tutorial(Scene.Gui());
+		PlayerPrefs.SetInt("Tutor", 3);
+		Engine.Frame(2);
+		Assert.False(tutor);
 	}
 }

@@ -159,7 +159,8 @@ namespace UnityEngine
 			Call(mb, live ? "OnEnable" : "OnDisable");
 		}
 
-		// Messages are called whether public or private.
+		// Messages are called whether public or private; as in the engine, an exception that one
+		// throws is logged (type, message and where it was thrown) and the frame goes on.
 		internal static void Call(MonoBehaviour mb, string message)
 		{
 			Type type = mb.GetType();
@@ -175,7 +176,7 @@ namespace UnityEngine
 			}
 			catch (TargetInvocationException e)
 			{
-				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+				Debug.Log(e.InnerException);
 			}
 		}
 	}
