@@ -39,7 +39,7 @@ PlayerPrefs.SetInt("OpenGame",PlayerPrefs.GetInt("OpenGame")+1);
 if(PlayerPrefs.HasKey("new user")){
 LoadTutor();
 PlayerPrefs.DeleteKey("new user");
-tutor = true;
+tutor = !async.allowSceneActivation;
 } else {
 LoadMenu();
 }

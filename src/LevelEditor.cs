@@ -79,7 +79,8 @@ string[] CreatingObject = (objects[0].Split("|"[0]));
  for(int i=0;i<CreatingObject.Length;i++){
  // Loading shifts the mover by deltaPos at once per object, so pieces land one step apart without
  // animation.
- createMoverObject(int.Parse(CreatingObject[i]),false,true);
+ NumberOfCurrentOb = int.Parse(CreatingObject[i]);
+ createMoverObject(NumberOfCurrentOb,false,true);
  
  dropObject(false);
  }

@@ -222,5 +222,6 @@ public class Tutor : MonoBehaviour
 		}
 		UnityEngine.Analytics.Experimental.AnalyticsEvent.TutorialComplete( null, null);
 		PlayerPrefs.SetInt("Tutor" , 3);
+		enabled = false;
 	}
 }

@@ -16,7 +16,7 @@ public class UICrash : MonoBehaviour
 	
 	public virtual void Update (  )  
 	{
-		scr.text = Mathf.RoundToInt(Mathf.MoveTowards((System.Int32.Parse(scr.text)), sum, Time.deltaTime*sum)) + string.Empty;
+		scr.text = Mathf.RoundToInt(Mathf.MoveTowards((System.Int32.Parse(scr.text)), sum, System.Math.Max(Time.deltaTime*sum, 1))) + string.Empty;
 	}
 	
 	public virtual void Main (  )  

@@ -1,6 +1,7 @@
 using UnityEngine;
 using SmartLocalization;
 using System;
+using System.Globalization;
 using System.IO;
 
 [System.Serializable]
@@ -71,8 +72,10 @@ public class parse : MonoBehaviour {
 		}
 		else if(Input.GetKey(KeyCode.T) && !cont.Wrap){		
 			writeCam();
+			string traceName = NameBase;
 			NameBase = NameCam;
 			rewrite();
+			NameBase = traceName;
 			Debug.Log("WriteCam");
 		}
 		else if(!cont.Wrap && !handSet && !cont.ScreenShots){
@@ -160,26 +163,26 @@ public class parse : MonoBehaviour {
 		while (!www.isDone);
 		string [] s = www.text.Trim().Split(new string [] {" !"}, StringSplitOptions.RemoveEmptyEntries);
 		
-		if(Application.loadedLevelName=="EditorPlay") s = File.ReadAllLines(path);
+		if(Application.loadedLevelName=="EditorPlay") s = File.ReadAllLines(path.Replace("file://", string.Empty));
 		
 		for(int i=0; i<s.Length; i++){
 			string[] splitString = s[i].Split(new string [] {" "}, StringSplitOptions.None);
 			if(s[i]!=string.Empty){
 				result[i].WheelFGround = int.Parse(splitString[1]);
 				result[i].WheelRGround = int.Parse(splitString[2]);
-				result[i].WheelFrpm = float.Parse(splitString[3]);
-				result[i].WheelRrpm = float.Parse(splitString[4]);
-				result[i].forkRotZ = float.Parse(splitString[5]);
+				result[i].WheelFrpm = float.Parse(splitString[3], CultureInfo.InvariantCulture);
+				result[i].WheelRrpm = float.Parse(splitString[4], CultureInfo.InvariantCulture);
+				result[i].forkRotZ = float.Parse(splitString[5], CultureInfo.InvariantCulture);
 				result[i].ride = int.Parse(splitString[6]);
-				result[i].velocity.x = float.Parse(splitString[7]);
-				result[i].velocity.y = float.Parse(splitString[8]);
-				result[i].velocity.z = float.Parse(splitString[9]);
-				result[i].bikePos.x = float.Parse(splitString[10]);
-				result[i].bikePos.y = float.Parse(splitString[11]);
-				result[i].bikePos.z = float.Parse(splitString[12]);
-				result[i].bikeRot.x = float.Parse(splitString[13]);
-				result[i].bikeRot.y = float.Parse(splitString[14]);
-				result[i].bikeRot.z = float.Parse(splitString[15]);
+				result[i].velocity.x = float.Parse(splitString[7], CultureInfo.InvariantCulture);
+				result[i].velocity.y = float.Parse(splitString[8], CultureInfo.InvariantCulture);
+				result[i].velocity.z = float.Parse(splitString[9], CultureInfo.InvariantCulture);
+				result[i].bikePos.x = float.Parse(splitString[10], CultureInfo.InvariantCulture);
+				result[i].bikePos.y = float.Parse(splitString[11], CultureInfo.InvariantCulture);
+				result[i].bikePos.z = float.Parse(splitString[12], CultureInfo.InvariantCulture);
+				result[i].bikeRot.x = float.Parse(splitString[13], CultureInfo.InvariantCulture);
+				result[i].bikeRot.y = float.Parse(splitString[14], CultureInfo.InvariantCulture);
+				result[i].bikeRot.z = float.Parse(splitString[15], CultureInfo.InvariantCulture);
 
 				if(!(result[i].forkRotZ<=100) && Application.loadedLevelName=="EditorPlay")
 					result[i].forkRotZ = result[i].forkRotZ - 180;
@@ -207,12 +210,12 @@ public class parse : MonoBehaviour {
 
 		for(int i=0; i<s.Length; i++){
 			string[] splitString = s[i].Split(new string [] {" "}, StringSplitOptions.None);
-			resultCam[i].pos.x = float.Parse(splitString[0]);
-			resultCam[i].pos.y = float.Parse(splitString[1]);
-			resultCam[i].pos.z = float.Parse(splitString[2]);
-			resultCam[i].rot.x = float.Parse(splitString[3]);
-			resultCam[i].rot.y = float.Parse(splitString[4]);
-			resultCam[i].rot.z = float.Parse(splitString[5]);
+			resultCam[i].pos.x = float.Parse(splitString[0], CultureInfo.InvariantCulture);
+			resultCam[i].pos.y = float.Parse(splitString[1], CultureInfo.InvariantCulture);
+			resultCam[i].pos.z = float.Parse(splitString[2], CultureInfo.InvariantCulture);
+			resultCam[i].rot.x = float.Parse(splitString[3], CultureInfo.InvariantCulture);
+			resultCam[i].rot.y = float.Parse(splitString[4], CultureInfo.InvariantCulture);
+			resultCam[i].rot.z = float.Parse(splitString[5], CultureInfo.InvariantCulture);
 		}
 
 	}
@@ -231,37 +234,37 @@ public class parse : MonoBehaviour {
 					ar[i] = string.Empty + content[i].trigger; 
 					ar[i] = ar[i] + " " + content[i].WheelFGround;
 					ar[i] = ar[i] + " " + content[i].WheelRGround;
-					ar[i] = ar[i] + " " + content[i].WheelFrpm;	
-					ar[i] = ar[i] + " " + content[i].WheelRrpm;	
-					ar[i] = ar[i] + " " + content[i].forkRotZ;
+					ar[i] = ar[i] + " " + content[i].WheelFrpm.ToString(CultureInfo.InvariantCulture);	
+					ar[i] = ar[i] + " " + content[i].WheelRrpm.ToString(CultureInfo.InvariantCulture);	
+					ar[i] = ar[i] + " " + content[i].forkRotZ.ToString(CultureInfo.InvariantCulture);
 					ar[i] = ar[i] + " " + content[i].ride; 		
-					ar[i] = ar[i] + " " + content[i].velocity.x;
-					ar[i] = ar[i] + " " + content[i].velocity.y;
-					ar[i] = ar[i] + " " + content[i].velocity.z;
-					ar[i] = ar[i] + " " + content[i].bikePos.x;
-					ar[i] = ar[i] + " " + content[i].bikePos.y;
-					ar[i] = ar[i] + " " + content[i].bikePos.z;					
-					ar[i] = ar[i] + " " + content[i].bikeRot.x;
-					ar[i] = ar[i] + " " + content[i].bikeRot.y;
-					ar[i] = ar[i] + " " + content[i].bikeRot.z;
+					ar[i] = ar[i] + " " + content[i].velocity.x.ToString(CultureInfo.InvariantCulture);
+					ar[i] = ar[i] + " " + content[i].velocity.y.ToString(CultureInfo.InvariantCulture);
+					ar[i] = ar[i] + " " + content[i].velocity.z.ToString(CultureInfo.InvariantCulture);
+					ar[i] = ar[i] + " " + content[i].bikePos.x.ToString(CultureInfo.InvariantCulture);
+					ar[i] = ar[i] + " " + content[i].bikePos.y.ToString(CultureInfo.InvariantCulture);
+					ar[i] = ar[i] + " " + content[i].bikePos.z.ToString(CultureInfo.InvariantCulture);					
+					ar[i] = ar[i] + " " + content[i].bikeRot.x.ToString(CultureInfo.InvariantCulture);
+					ar[i] = ar[i] + " " + content[i].bikeRot.y.ToString(CultureInfo.InvariantCulture);
+					ar[i] = ar[i] + " " + content[i].bikeRot.z.ToString(CultureInfo.InvariantCulture);
 					
 				}else{
 					ar[i] = string.Empty + result[i].trigger; 
 					ar[i] = ar[i] + " " + result[i].WheelFGround;
 					ar[i] = ar[i] + " " + result[i].WheelRGround;
-					ar[i] = ar[i] + " " + result[i].WheelFrpm;	
-					ar[i] = ar[i] + " " + result[i].WheelRrpm;	
-					ar[i] = ar[i] + " " + result[i].forkRotZ;
+					ar[i] = ar[i] + " " + result[i].WheelFrpm.ToString(CultureInfo.InvariantCulture);	
+					ar[i] = ar[i] + " " + result[i].WheelRrpm.ToString(CultureInfo.InvariantCulture);	
+					ar[i] = ar[i] + " " + result[i].forkRotZ.ToString(CultureInfo.InvariantCulture);
 					ar[i] = ar[i] + " " + result[i].ride; 		
-					ar[i] = ar[i] + " " + result[i].velocity.x;
-					ar[i] = ar[i] + " " + result[i].velocity.y;
-					ar[i] = ar[i] + " " + result[i].velocity.z;
-					ar[i] = ar[i] + " " + result[i].bikePos.x;
-					ar[i] = ar[i] + " " + result[i].bikePos.y;
-					ar[i] = ar[i] + " " + result[i].bikePos.z;					
-					ar[i] = ar[i] + " " + result[i].bikeRot.x;
-					ar[i] = ar[i] + " " + result[i].bikeRot.y;
-					ar[i] = ar[i] + " " + result[i].bikeRot.z;
+					ar[i] = ar[i] + " " + result[i].velocity.x.ToString(CultureInfo.InvariantCulture);
+					ar[i] = ar[i] + " " + result[i].velocity.y.ToString(CultureInfo.InvariantCulture);
+					ar[i] = ar[i] + " " + result[i].velocity.z.ToString(CultureInfo.InvariantCulture);
+					ar[i] = ar[i] + " " + result[i].bikePos.x.ToString(CultureInfo.InvariantCulture);
+					ar[i] = ar[i] + " " + result[i].bikePos.y.ToString(CultureInfo.InvariantCulture);
+					ar[i] = ar[i] + " " + result[i].bikePos.z.ToString(CultureInfo.InvariantCulture);					
+					ar[i] = ar[i] + " " + result[i].bikeRot.x.ToString(CultureInfo.InvariantCulture);
+					ar[i] = ar[i] + " " + result[i].bikeRot.y.ToString(CultureInfo.InvariantCulture);
+					ar[i] = ar[i] + " " + result[i].bikeRot.z.ToString(CultureInfo.InvariantCulture);
 				}
 					
 				}//for
@@ -281,21 +284,21 @@ public class parse : MonoBehaviour {
 		for(int i=0; i<contentCam.Length; i++){
 
 			if(!handSet){
-				ar[i] = string.Empty + contentCam[i].pos.x; 
-				ar[i] = ar[i] + " " + contentCam[i].pos.y; 
-				ar[i] = ar[i] + " " + contentCam[i].pos.z; 
-				ar[i] = ar[i] + " " + contentCam[i].rot.x;
-				ar[i] = ar[i] + " " + contentCam[i].rot.y;	
-				ar[i] = ar[i] + " " + contentCam[i].rot.z;
+				ar[i] = string.Empty + contentCam[i].pos.x.ToString(CultureInfo.InvariantCulture); 
+				ar[i] = ar[i] + " " + contentCam[i].pos.y.ToString(CultureInfo.InvariantCulture); 
+				ar[i] = ar[i] + " " + contentCam[i].pos.z.ToString(CultureInfo.InvariantCulture); 
+				ar[i] = ar[i] + " " + contentCam[i].rot.x.ToString(CultureInfo.InvariantCulture);
+				ar[i] = ar[i] + " " + contentCam[i].rot.y.ToString(CultureInfo.InvariantCulture);	
+				ar[i] = ar[i] + " " + contentCam[i].rot.z.ToString(CultureInfo.InvariantCulture);
 				
 			}else{
 
-				ar[i] = string.Empty + resultCam[i].pos.x; 
-				ar[i] = ar[i] + " " + resultCam[i].pos.y; 
-				ar[i] = ar[i] + " " + resultCam[i].pos.z; 
-				ar[i] = ar[i] + " " + resultCam[i].rot.x;
-				ar[i] = ar[i] + " " + resultCam[i].rot.y;	
-				ar[i] = ar[i] + " " + resultCam[i].rot.z;
+				ar[i] = string.Empty + resultCam[i].pos.x.ToString(CultureInfo.InvariantCulture); 
+				ar[i] = ar[i] + " " + resultCam[i].pos.y.ToString(CultureInfo.InvariantCulture); 
+				ar[i] = ar[i] + " " + resultCam[i].pos.z.ToString(CultureInfo.InvariantCulture); 
+				ar[i] = ar[i] + " " + resultCam[i].rot.x.ToString(CultureInfo.InvariantCulture);
+				ar[i] = ar[i] + " " + resultCam[i].rot.y.ToString(CultureInfo.InvariantCulture);	
+				ar[i] = ar[i] + " " + resultCam[i].rot.z.ToString(CultureInfo.InvariantCulture);
 			}
 			
 		}//for

@@ -141,5 +141,8 @@ public class FinishTests
 		Assert.InRange(int.Parse(crash.scr.text), 50, 70);
 		Engine.Frame(31);
 		Assert.Equal("120", crash.scr.text);
+		crash = Scene.Add<UICrash>(c => c.scr = Scene.Add<Text>(t => t.text = "20"));
+		Engine.Frame(31);
+		Assert.Equal("20", crash.scr.text);
 	}
 }

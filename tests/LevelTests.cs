@@ -1,3 +1,5 @@
+using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -71,9 +73,11 @@ public class LevelTests
 		Assert.Equal("2|2", File.ReadAllText(Application.persistentDataPath + "/L1.kod").Trim());
 
 		GameObject rebuilt = Scene.Obj("rebuilt");
-		Scene.Add<LevelEditor>(e => { e.parts = parts; e.mover = Scene.Obj("mover2"); e.rootObject = rebuilt.transform; e.deltaPos = 5; });
+		editor = Scene.Add<LevelEditor>(e => { e.parts = parts; e.mover = Scene.Obj("mover2"); e.rootObject = rebuilt.transform; e.deltaPos = 5; });
 		Engine.Frame();
 		Assert.Equal(new[] { -5f, -10f }, Enumerable.Range(0, 2).Select(i => rebuilt.transform.GetChild(i).position.x));
+		editor.saveMap(2);
+		Assert.Equal("2|2", File.ReadAllText(Application.persistentDataPath + "/L2.kod").Trim());
 	}
 
 	static parse Trace(ControllerStates cont)
@@ -96,14 +100,14 @@ public class LevelTests
 		parse rec = Trace(cont);
 		for (int i = 1; i <= 30; i++)
 		{
-			cont.rbody.transform.position = new Vector3(i, 2, 0);
+			cont.rbody.transform.position = new Vector3(i + 0.5f, 2, 0);
 			cont.rbody.transform.rotation = Quaternion.Euler(10, 20, 3 * i);
 			cont.camView.position = new Vector3(i, 5, -10);
 			Engine.Frame();
 			cont.START = true;
 		}
-		Assert.Equal(new Vector3(1, 2, 0), rec.content[0].bikePos);
-		Assert.Equal(new Vector3(30, 2, 0), rec.content[cont.currentFrame].bikePos);
+		Assert.Equal(new Vector3(1.5f, 2, 0), rec.content[0].bikePos);
+		Assert.Equal(new Vector3(30.5f, 2, 0), rec.content[cont.currentFrame].bikePos);
 		Engine.Hold(KeyCode.Y, true);
 		Engine.Frame();
 		Engine.Hold(KeyCode.Y, false);
@@ -114,6 +118,11 @@ public class LevelTests
 		Assert.Equal(3000, lines.Length);
 		Assert.EndsWith(" !", lines[2999]);
 
+		// Replayed on a phone whose numbers use a decimal comma.
+		var comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		comma.NumberFormat.NumberGroupSeparator = ".";
+		CultureInfo.CurrentCulture = comma;
 		Scene.Load("Level_01");
 		cont = Scene.Gui();
 		cont.Wrap = true;
@@ -169,6 +178,12 @@ public class LevelTests
 		Assert.True(Scene.Until(() => tutor.endTutorEnableObjects[0].activeSelf));
 		Assert.True(cont.currentFrame > 600);
 		Assert.Equal(3, PlayerPrefs.GetInt("Tutor"));
+		var log = new StringWriter();
+		TextWriter output = Console.Out;
+		Console.SetOut(log);
+		Engine.Frame(3);
+		Console.SetOut(output);
+		Assert.DoesNotContain("tutorial_complete", log.ToString());
 	}
 
 	[Fact]
