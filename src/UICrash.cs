@@ -9,7 +9,8 @@ public class UICrash : MonoBehaviour
 	public virtual void Start (  )  
 	{
 		// The text's starting number becomes the target, and the display counts up from 0 to it in
-		// about one second. The text must hold a plain integer.
+		// about one second, or by one a frame for a number under the frame rate. The text must hold a
+		// plain integer.
 		sum = System.Int32.Parse(scr.text);
 		scr.text = "0";
 	}
